@@ -71,7 +71,7 @@ public class MenuTests : PlayerTest
     public void Sound_and_music_buttons_flip_and_a_restart_keeps_them()
     {
         Run("tap dugmeSound", "tap dugmeMusic");
-        Assert.Equal(0, PlayerPrefs.GetInt("Zvuk") + PlayerPrefs.GetInt("Muzika"));
+        Assert.Equal(0, PlayerPrefs.GetInt("Zvuk", 1) + PlayerPrefs.GetInt("Muzika", 1));
         Assert.True(Shown("SoundOff") && Shown("MusicOff"));
         Assert.Contains("pozadinska volume 0", Run("show"));
         Program.Start();

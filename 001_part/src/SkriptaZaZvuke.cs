@@ -17,8 +17,8 @@ public class SkriptaZaZvuke : MonoBehaviour {
 
     void Start () {
 
-        // A missing key reads as 0, so music starts muted until enabled.
-        if (PlayerPrefs.GetInt("Muzika") == 1)
+        // A missing key reads as 1, as in the menus, so music and sound start on.
+        if (PlayerPrefs.GetInt("Muzika",1) == 1)
         {
             bool_ukljucena_muzika = true;
 
@@ -29,7 +29,7 @@ public class SkriptaZaZvuke : MonoBehaviour {
             pozadinska_muzika.volume = 0;
         }
 
-        if (PlayerPrefs.GetInt("Zvuk") == 1)
+        if (PlayerPrefs.GetInt("Zvuk",1) == 1)
         {
             bool_ukljucen_zvuk = true;
 
