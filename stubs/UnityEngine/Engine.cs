@@ -125,7 +125,7 @@ namespace UnityEngine
         public static int Level { get; private set; }
         public static bool Quitting { get; internal set; }
 
-        /// <summary>Starts the engine anew on level 0, with build making each level's objects.</summary>
+        /// <summary>Starts the engine anew on level 0, with levels making each level's objects.</summary>
         public static void Start(Action<int> levels)
         {
             build = levels;
