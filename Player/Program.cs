@@ -69,7 +69,7 @@ public static class Program
         var renderer = t.gameObject.GetComponent<Renderer>();
         if (text != null) line += " text \"" + text.text + "\"";
         if (audio != null) line += " volume " + audio.volume + (audio.isPlaying ? " playing" : " stopped");
-        if (renderer != null) line += " layer " + renderer.sortingLayerName + " " + renderer.sortingLayerID;
+        if (renderer != null) line += " layer " + renderer.sortingLayerName + " order " + renderer.sortingOrder;
         Console.WriteLine(line);
         for (int i = 0; i < t.childCount; i++) Show(t.GetChild(i), depth + 1);
     }

@@ -148,7 +148,7 @@ public class GameTests : PlayerTest
     public void Sorting_layers_are_set_at_start()
     {
         var shown = Run("tap dugmeNewGame", "show");
-        Assert.Contains("SortingLayers layer Effects 5", shown);
-        Assert.Contains("SortingLayers1 layer Board 2", shown);
+        Assert.Contains("SortingLayers layer Effects order 5", shown);
+        Assert.Contains("SortingLayers1 layer Board order 2", shown);
     }
 }

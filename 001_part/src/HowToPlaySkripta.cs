@@ -12,6 +12,8 @@ public class HowToPlaySkripta : MonoBehaviour {
 
     public AudioSource zvukzadugme;
 
+    private bool kliknutoMainMenu;
+
     // Use this for initialization
     void Start () {
 	
@@ -35,6 +37,7 @@ public class HowToPlaySkripta : MonoBehaviour {
                 {
                     // Hover and sound play on press, but return happens only if release also hits
                     // the button.
+                    kliknutoMainMenu = true;
                     MainMenuHover.SetActive(true);
                     zvukzadugme.Play();
                 }
@@ -49,11 +52,12 @@ public class HowToPlaySkripta : MonoBehaviour {
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             if (Physics.Raycast(ray, out hit))
             {
-                if (hit.transform == DugmeMainMenu)
+                if (hit.transform == DugmeMainMenu && kliknutoMainMenu)
                 {
                     NazadNaMainMenu();
                 }
             }
+            kliknutoMainMenu = false;
         }
 	
 	}

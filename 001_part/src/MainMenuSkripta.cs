@@ -180,16 +180,15 @@ public class MainMenuSkripta : MonoBehaviour {
 				if(pogodjeno.transform == dugmeMusic && kliknutomusic) {
 					MusicFja();
 				}
+			}
 						
-				// Flags are cleared only when the release ray hits a collider; otherwise they stay
-				// set until the next release that does.
+				// Flags are cleared on every release, so a later release needs a press of its own.
 				kliknutoNewGame = false;
 				kliknutoLeader = false;
 				kliknutoHowToPlay = false;
 				kliknutoHighScore = false;
 				kliknutosound = false;
 				kliknutomusic = false;
-			}
 		
 		}
 		

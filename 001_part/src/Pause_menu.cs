@@ -98,7 +98,7 @@ public class Pause_menu : MonoBehaviour {
 			Ray zrakaKlika = Camera.main.ScreenPointToRay(Input.mousePosition);
 			if(Physics.Raycast(zrakaKlika, out pogodjeno)){
 				// Hover images reset only when the release ray hits some collider; a release over
-				// empty space leaves the hover shown and the press flags set.
+				// empty space leaves the hover shown.
 				ResetujDugmice();
 		
 				// A press flag plus a hit on the same button on release is what counts as a click,
@@ -119,12 +119,12 @@ public class Pause_menu : MonoBehaviour {
 				if(pogodjeno.transform == dugmeMusic && kliknutomusic) {
 					MusicFja();
 				}
+			}
 					
 				kliknutoresume = false;
 				kliknutomain = false;
 				kliknutosound = false;
 				kliknutomusic = false;
-			}
 		
 		}
 		

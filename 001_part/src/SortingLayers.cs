@@ -7,7 +7,7 @@ public class SortingLayers : MonoBehaviour {
 	void Start () {
 		// The layer is set once at start, so changes made later in the Inspector have no effect.
 		particleSystem.renderer.sortingLayerName = ime_lejera;
-		particleSystem.renderer.sortingLayerID=rb_u_lejeru;
+		particleSystem.renderer.sortingOrder=rb_u_lejeru;
 
 	}
 	

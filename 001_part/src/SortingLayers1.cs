@@ -7,7 +7,7 @@ public class SortingLayers1 : MonoBehaviour {
 	void Start () {
 		// Applied only in Start; this uses the renderer on this object.
 		renderer.sortingLayerName = ime_lejera;
-		renderer.sortingLayerID=rb_u_lejeru;
+		renderer.sortingOrder=rb_u_lejeru;
 
 	}
 	

@@ -160,7 +160,7 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public string sortingLayerName = "Default";
-        public int sortingLayerID;
+        public int sortingOrder;
     }
 
     public class ParticleSystem : Component { }
