@@ -1,8 +1,5 @@
 using UnityEngine; 
 using System.Collections;
-using System.Collections.Generic;
-using System;
-using Boo.Lang; 
 [System.Serializable]
 public class PlayAdController : MonoBehaviour { 
 	[System.NonSerialized]
