@@ -20,7 +20,7 @@ public class GameOver : MonoBehaviour {
     /// Button pressed on mouse down; null when the press hit no button, which blocks any action on
     /// release.
     /// </summary>
-    private Transform temp_transform;
+    private Transform pritisnuto_dugme;
 
 
 
@@ -35,7 +35,7 @@ public class GameOver : MonoBehaviour {
         if (Input.GetMouseButtonDown(0))
         {
             // Cleared on every press so a release cannot act on a button pressed earlier.
-            temp_transform = null;
+            pritisnuto_dugme = null;
 
             RaycastHit hit;
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
@@ -43,7 +43,7 @@ public class GameOver : MonoBehaviour {
             {
                 if (hit.transform == Dugme_Main_Menu)
                 {
-                    temp_transform = Dugme_Main_Menu;
+                    pritisnuto_dugme = Dugme_Main_Menu;
                     // Each button expects child 0 as the normal look and child 1 as the pressed
                     // look.
                     Dugme_Main_Menu.GetChild(0).gameObject.SetActive(false);
@@ -52,7 +52,7 @@ public class GameOver : MonoBehaviour {
 
                 if (hit.transform == Dugme_Restart)
                 {
-                    temp_transform = Dugme_Restart;
+                    pritisnuto_dugme = Dugme_Restart;
                     Dugme_Restart.GetChild(0).gameObject.SetActive(false);
                     Dugme_Restart.GetChild(1).gameObject.SetActive(true);
                 }
@@ -61,7 +61,7 @@ public class GameOver : MonoBehaviour {
                 {
                     if (hit.transform == Dugme_Submit_Score)
                     {
-                        temp_transform = Dugme_Submit_Score;
+                        pritisnuto_dugme = Dugme_Submit_Score;
                         Dugme_Submit_Score.GetChild(0).gameObject.SetActive(false);
                         Dugme_Submit_Score.GetChild(1).gameObject.SetActive(true);
                     }
@@ -88,11 +88,11 @@ public class GameOver : MonoBehaviour {
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             // A second raycast on release: pressing one button and releasing on another matches
             // neither check and does nothing.
-            if (Physics.Raycast(ray, out hit) && temp_transform != null)
+            if (Physics.Raycast(ray, out hit) && pritisnuto_dugme != null)
             {
                 if (hit.transform == Dugme_Main_Menu)
                 {
-                    if(temp_transform == Dugme_Main_Menu)
+                    if(pritisnuto_dugme == Dugme_Main_Menu)
                     {
                         Main_Menu();
                     }
@@ -100,7 +100,7 @@ public class GameOver : MonoBehaviour {
 
                 if (hit.transform == Dugme_Restart)
                 {
-                    if (temp_transform == Dugme_Restart)
+                    if (pritisnuto_dugme == Dugme_Restart)
                     {
                         Restart();
                     }
@@ -110,7 +110,7 @@ public class GameOver : MonoBehaviour {
                 {
                     if (hit.transform == Dugme_Submit_Score)
                     {
-                        if (temp_transform == Dugme_Submit_Score)
+                        if (pritisnuto_dugme == Dugme_Submit_Score)
                         {
                             Submit_Score();
                         }

@@ -22,12 +22,12 @@ public class SkriptaZaScore : MonoBehaviour {
 	/// lines give 30.
 	/// </summary>
 	public void Linija(int broj){
-		int cp=10;
+		int poeni=10;
 		if (broj == 5){
-			cp=10;}
+			poeni=10;}
 		else 
-		{cp= broj*10;}
-		ObracunajSkor(cp);
+		{poeni= broj*10;}
+		ObracunajSkor(poeni);
 	}
 	
 	/// <summary>
